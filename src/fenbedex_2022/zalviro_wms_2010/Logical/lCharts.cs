@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ZalviRo.wms.Data.Model;
+using ZalviRo.Data.BaseObject;
 
 namespace ZalviRo.wms.Logical
 {
@@ -10,6 +11,11 @@ namespace ZalviRo.wms.Logical
     {
         WmsFlow wmsFlow = new WmsFlow();
         public lCharts() { }
+
+        protected override BaseModel getModel()
+        {
+            return new WmsFlow();
+        }
 
         public DataSet getDailyKanBanData()
         {
