@@ -54,7 +54,7 @@ namespace WmsExample
                 flow.wf_finished = 1;
                 flow.Add();
             }
-            DataSet tasks = new lCharts().Query("wf_type#='入库上架';wf_finished#=1", 1, 2);
+            DataSet tasks = new lCharts().Query("wf_type#=#入库上架;wf_finished#=#1", 1, 2);
             foreach (DataRow r in tasks.Tables[0].Rows)
                 Console.WriteLine("task {0}: {1} {2}", r["id"], r["wf_type"], r["wf_date"]);
         }

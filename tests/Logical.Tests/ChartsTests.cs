@@ -29,7 +29,7 @@ namespace ZalviRo.wms.Logical.Tests
         {
             lCharts charts = new lCharts();
             Assert.Equal(5, charts.Query("", 0, 0).Tables[0].Rows.Count);
-            Assert.Equal(new[] { _flows[0], _flows[3] }, Ids(charts.Query("wf_type#='入库上架';wf_finished#=1", 0, 0).Tables[0]));
+            Assert.Equal(new[] { _flows[0], _flows[3] }, Ids(charts.Query("wf_type#=#入库上架;wf_finished#=#1", 0, 0).Tables[0]));
             Assert.Equal(new[] { _flows[1], _flows[2] }, Ids(charts.Query("", 2, 3).Tables[0]));
         }
 

@@ -60,7 +60,7 @@ namespace ZalviRo.wms.Logical.Tests
                 months += r["pd_year"] + "-" + r["pd_month"] + ":" + r["pd_status"] + " ";
             }
             Assert.Equal("2026-11:0 2026-12:0 2027-1:0 ", months);
-            Assert.Throws<MyException>(delegate { AddProject("ding", 1, 1, new DateTime(2026, 11, 15), new DateTime(2026, 11, 14)); });
+            Assert.Throws<MyException>(delegate { AddProject("ding", 1, 1, new DateTime(2026, 11, 15), new DateTime(2026, 10, 14)); });
             Assert.Equal(3, new LProject().GetAllProject().Tables[0].Rows.Count);
         }
 

@@ -81,6 +81,8 @@ namespace ZalviRo.wms.Logical.Tests
             Assert.True(zhang.CanShenHe);
             Assert.False(zhang.CanYuShen);
             Assert.False(zhang.CanManageProjects);
+            Assert.True(zhang.Login("li", "pw2"));
+            Assert.False(zhang.CanShenHe);
             LEmployee li = Employee(_li);
             Assert.False(li.CanShenHe);
             Assert.True(li.CanManageProjects);

@@ -131,6 +131,7 @@ namespace ZalviRo.wms.Logical
             _canKaoHe = emApproveRoleList.Contains(ApproveRoles.KaoHe);
             _canManageProject = emApproveRoleList.Contains(ApproveRoles.项目维护);
             ArrayList deptList = GetCanApproveDeptList();
+            _canShenHe = _canYuShen = false;
             if (deptList.Count > 0)
             {
                 _canShenHe = emApproveRoleList.Contains(ApproveRoles.ShenHe);

@@ -77,14 +77,14 @@ namespace ZalviRo.Data.BaseObject
         }
 
         /// <summary>
-        /// 按条件查询，条件形如 " and a=1 and b like 'x%'"；设置了 rownumStart、rownumEnd 时只取该段行
+        /// 按条件查询，条件形如 " and a = @p0 and b like @p2"，参数按名称、值成对给出；设置了 rownumStart、rownumEnd 时只取该段行
         /// </summary>
-        public DataSet Query(string cond)
+        public DataSet Query(string cond, params object[] parms)
         {
             string sql = "select * from " + _table + " where 1 = 1" + cond + " order by " + _key;
             if (_rownumEnd > _rownumStart && _rownumStart > 0)
                 sql += string.Format(" limit {0} offset {1}", _rownumEnd - _rownumStart + 1, _rownumStart - 1);
-            return DbHelper.ExecuteDataSet(sql);
+            return DbHelper.ExecuteDataSet(sql, parms);
         }
 
         public virtual void Add()
