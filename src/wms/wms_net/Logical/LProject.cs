@@ -143,11 +143,8 @@ namespace ZalviRo.wms.Logical
 
                 #region 明细录入
                 ProjectDetail pdModel;
-                DateTime dat;
-                dat = new DateTime();
                 DateTime startDate = Convert.ToDateTime(_pjObj.pj_planStartDate);
                 DateTime EndDate = Convert.ToDateTime(_pjObj.pj_planEndDate);
-                TimeSpan ts = EndDate - startDate;
                 pdModel = new ProjectDetail();
                 pdModel.pd_project = this._pjObj.ID;
                 pdModel.pd_year = startDate.Year.ToString();

@@ -95,9 +95,8 @@ namespace ZalviRo.wms.Logical
                 string auth_cl = r["auth_class"].ToString();
                 string auth_sp = r["auth_special"].ToString();
                 if (string.IsNullOrEmpty(auth_cl) && string.IsNullOrEmpty(auth_sp)) continue;
-                List<Authority> c_auths = new List<Authority>();
                 string k = r["auth_name"].ToString();
-                res.Add(k, c_auths);
+                res.Add(k, new List<Authority>());
                 foreach (Authority auth in auths)
                 {
                     if (auth.auth_uplevel == Convert.ToInt16(r["id"].ToString()))
@@ -125,12 +124,10 @@ namespace ZalviRo.wms.Logical
             if (stat > 0)
             {
                 Dictionary<string,List<Authority>> auths = getMobileAuthorities(stat);
-                List<string> res =  new List<string>();
                 if (auths.ContainsKey("细分权限"))
                 {
-                    List<Authority> _tmp =  auths["细分权限"];
-                    foreach(Authority _auth in _tmp){
-                        if (_auth.auth_name == role)
+                    foreach(Authority auth in auths["细分权限"]){
+                        if (auth.auth_name == role)
                         {
                             return stat;
                         }
