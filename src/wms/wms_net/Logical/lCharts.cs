@@ -34,50 +34,50 @@ namespace ZalviRo.wms.Logical
         {
             List<Dictionary<string, int>> res = new List<Dictionary<string, int>>();
             DataTable dt = wmsFlow.getTodayTaskSum();
-            Dictionary<string, int> typca = new Dictionary<string, int>();
-            Dictionary<string, int> typfc = new Dictionary<string, int>();
+            Dictionary<string, int> taskCounts = new Dictionary<string, int>();
+            Dictionary<string, int> finishedCounts = new Dictionary<string, int>();
             foreach (DataRow r in dt.Rows)
             {
-                typca.Add(r["typeName"].ToString(), Convert.ToInt32(r["taskCnt"].ToString()));
-                typfc.Add(r["typeName"].ToString(), Convert.ToInt32(r["finishedCnt"].ToString()));
+                taskCounts.Add(r["typeName"].ToString(), Convert.ToInt32(r["taskCnt"].ToString()));
+                finishedCounts.Add(r["typeName"].ToString(), Convert.ToInt32(r["finishedCnt"].ToString()));
             }
-            res.Add(typca);
-            res.Add(typfc);
+            res.Add(taskCounts);
+            res.Add(finishedCounts);
             return res;
         }
 
         public List<Dictionary<string, int>> getEmpTasks()
         {
             List<Dictionary<string, int>> res = new List<Dictionary<string, int>>();
-            Dictionary<string, int> typca = new Dictionary<string, int>();
-            Dictionary<string, int> typfc = new Dictionary<string, int>();
+            Dictionary<string, int> taskCounts = new Dictionary<string, int>();
+            Dictionary<string, int> finishedCounts = new Dictionary<string, int>();
             DataTable dt = wmsFlow.getTodayEmpTaskSum();
             foreach (DataRow r in dt.Rows)
             {
-                typca.Add(r["emName"].ToString(), Convert.ToInt32(r["taskCnt"].ToString()));
+                taskCounts.Add(r["emName"].ToString(), Convert.ToInt32(r["taskCnt"].ToString()));
             }
-            res.Add(typca);
-            res.Add(typfc);
+            res.Add(taskCounts);
+            res.Add(finishedCounts);
             return res;
         }
 
         public List<Dictionary<string, int>> getLocData()
         {
             List<Dictionary<string, int>> res = new List<Dictionary<string, int>>();
-            Dictionary<string, int> typca = new Dictionary<string, int>();
-            typca.Add("收货验收", 100);
-            typca.Add("入库上架", 300);
-            typca.Add("出库拣货", 200);
-            typca.Add("集货装车", 30);
-            typca.Add("盘点采集", 600);
-            Dictionary<string, int> typfc = new Dictionary<string, int>();
-            typfc.Add("收货验收", 0);
-            typfc.Add("入库上架", 20);
-            typfc.Add("出库拣货", 10);
-            typfc.Add("集货装车", 0);
-            typfc.Add("盘点采集", 100);
-            res.Add(typca);
-            res.Add(typfc);
+            Dictionary<string, int> taskCounts = new Dictionary<string, int>();
+            taskCounts.Add("收货验收", 100);
+            taskCounts.Add("入库上架", 300);
+            taskCounts.Add("出库拣货", 200);
+            taskCounts.Add("集货装车", 30);
+            taskCounts.Add("盘点采集", 600);
+            Dictionary<string, int> finishedCounts = new Dictionary<string, int>();
+            finishedCounts.Add("收货验收", 0);
+            finishedCounts.Add("入库上架", 20);
+            finishedCounts.Add("出库拣货", 10);
+            finishedCounts.Add("集货装车", 0);
+            finishedCounts.Add("盘点采集", 100);
+            res.Add(taskCounts);
+            res.Add(finishedCounts);
             return res;
         }
     }
